@@ -75,9 +75,9 @@ namespace action_dash
         private const float F１フレーム時間 = 16.666666f;	// １フレームの表示に必要な時間
 
         // パス
-        private const string S画像フォルダ = @"graphic\";
-        private const string S音フォルダ = @"sound\";
-        private const string Sデータフォルダ = @"data\";
+        private const string S画像フォルダ = @"graphic/";
+        private const string S音フォルダ = @"sound/";
+        private const string Sデータフォルダ = @"data/";
 
         private const bool Bデバッグモード = false;
 

@@ -1,0 +1,136 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace action_dash
+{
+    public partial class Game
+    {
+        /// <summary>
+        /// ゲームの private なメンバを、ゲーム自身の処理を通して確かめる（テストで見つかるよう、このアセンブリでは Game を public に）
+        /// </summary>
+        public class Tests
+        {
+            public Tests()
+            {
+                // マップデータは作業フォルダから読む
+                Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+                i難易度 = 0;
+                bリトライフラグ = false;
+                i入力 = 0;
+            }
+
+            /// <summary>
+            /// キー入力を与えて１フレーム進める（ActMain と同じ入力の扱い）
+            /// </summary>
+            private static int Frame(int i今回入力)
+            {
+                iエッジ入力 = (i今回入力 & ~i入力);
+                i入力 = i今回入力;
+                return ActMove();
+            }
+
+            /// <summary>
+            /// イベントの文章をＺキーで送り、イベントが終わるまで進める
+            /// </summary>
+            private static void SkipEvent()
+            {
+                for (int i = 0; i < 10000 && iゲーム状態 == I状態＿イベント; ++i)
+                {
+                    Frame(bキーウェイトフラグ && i入力 == 0 ? DxLibDLL.DX.PAD_INPUT_A : 0);
+                }
+            }
+
+            [Fact]
+            public void ReadMapDataLoadsTheShippedMap()
+            {
+                Assert.Equal(0, ReadMapData());
+                // スタート地点の下は氷、その下は海、ジェムＬは１つ
+                Assert.Equal(1, GetChipParam(128, 256));
+                Assert.Equal(2, GetChipParam(128, 300));
+                int iジェムＬ = 0;
+                foreach (int iチップ in iマップデータ)
+                {
+                    iジェムＬ += (iチップ == 5) ? 1 : 0;
+                }
+                Assert.Equal(1, iジェムＬ);
+            }
+
+            [Fact]
+            public void EventTypesTextByControlLettersAndItsEndStartsPlay()
+            {
+                ActInit();
+                // 最初の B で止まるまで（30文字で折り返す）
+                for (int i = 0; i < 1000 && !bキーウェイトフラグ; ++i)
+                {
+                    Frame(0);
+                }
+                Assert.Equal("伝説のサウンドジェムを求めて、はるばるここ氷湖までやって来ま", sテキストバッファ[0]);
+                Assert.Equal("した。", sテキストバッファ[1]);
+                // Z を押すまで待つ
+                for (int i = 0; i < 30; ++i)
+                {
+                    Frame(0);
+                }
+                Assert.Equal("した。", sテキストバッファ[1]);
+                // 次の "@" で改行してから続く
+                Frame(DxLibDLL.DX.PAD_INPUT_A);
+                for (int i = 0; i < 1000 && !bキーウェイトフラグ; ++i)
+                {
+                    Frame(0);
+                }
+                Assert.Equal("うーん、ブルブル。", sテキストバッファ[2]);
+                SkipEvent();
+                Assert.Equal(I状態＿プレイ, iゲーム状態);
+            }
+
+            [Fact]
+            public void HoldingRightRunsOverTheMapAndTakesGemS()
+            {
+                ActInit();
+                SkipEvent();
+                for (int i = 0; i < 90; ++i)
+                {
+                    Frame(DxLibDLL.DX.PAD_INPUT_RIGHT);
+                }
+                Assert.True(fＰＸ > 400);
+                Assert.True(fマップ基準Ｘ < 0);
+                Assert.Equal(1, i取得ジェムＳ数);
+                Assert.Equal(6.1f, fＰ最高速度, 3);
+                Assert.Equal(0, GetChipParam(12 * Iチップサイズ, 7 * Iチップサイズ));
+            }
+
+            [Fact]
+            public void ZJumpsAndSheLandsOnTheIce()
+            {
+                ActInit();
+                SkipEvent();
+                float fＹ = fＰＹ;
+                Frame(DxLibDLL.DX.PAD_INPUT_A);
+                float f最高 = fＰＹ;
+                for (int i = 0; i < 100; ++i)
+                {
+                    Frame(DxLibDLL.DX.PAD_INPUT_A);
+                    f最高 = Math.Min(f最高, fＰＹ);
+                }
+                Assert.True(fＹ - f最高 > 100);
+                Assert.InRange(fＰＹ, fＹ, fＹ + 1);
+                Assert.Equal(0, iＰ跳フラグ);
+            }
+
+            [Fact]
+            public void PausesReturnToTitleReturnsOne()
+            {
+                ActInit();
+                SkipEvent();
+                Frame(DxLibDLL.DX.PAD_INPUT_B);
+                Assert.Equal(I状態＿ポーズ, iゲーム状態);
+                Frame(DxLibDLL.DX.PAD_INPUT_DOWN);
+                Frame(0);
+                Assert.Equal(1, Frame(DxLibDLL.DX.PAD_INPUT_A));
+            }
+        }
+    }
+}
