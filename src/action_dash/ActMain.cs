@@ -76,6 +76,9 @@ namespace action_dash
                 case I状態＿ポーズ:
                     i結果 = PauseMove();
                     break;
+                case I状態＿ゲームオーバー:
+                    i結果 = OverMove();
+                    break;
             }
 
             // 雪をアニメーション
@@ -175,7 +178,26 @@ namespace action_dash
                     iゲーム状態 = I状態＿プレイ;
                     DxLibDLL.DX.PlaySoundMem(iＢＧＭＳＨ[0], DxLibDLL.DX.DX_PLAYTYPE_LOOP);
                     break;
+                case 11:	// 凍結
+                case 12:	// 空腹
+                    iゲームオーバータイプ = (iイベント番号 == 11) ? 1 : 2;
+                    iオーバーカウンタ = 0;
+                    iカーソル位置 = 0;
+                    i最大カーソル位置 = 1;
+                    iゲーム状態 = I状態＿ゲームオーバー;
+                    break;
             }
+        }
+
+        /// <summary>
+        /// プレイを止めてイベント開始
+        /// </summary>
+        private static void EventStart(int iイベント)
+        {
+            DxLibDLL.DX.StopSoundMem(iＢＧＭＳＨ[0]);
+            iイベント番号 = iイベント;
+            EventInit();
+            iゲーム状態 = I状態＿イベント;
         }
 
         /// <summary>
@@ -260,12 +282,26 @@ namespace action_dash
                 return;
             }
 
+            // 海に落ちると凍結（足元が海、またはマップの下）
+            if (GetChipParam(fＰＸ, fＰＹ + FＣＹＨサイズ) == 2 || fＰＹ - FＣＹＨサイズ >= Iマップ高 * Iチップサイズ)
+            {
+                DxLibDLL.DX.PlaySoundMem(iＳＥＳＨ[6], DxLibDLL.DX.DX_PLAYTYPE_BACK);
+                EventStart(11);
+                return;
+            }
+
             // 時間
             ++i時間カウンタ;
             if (i時間カウンタ >= 60)
             {
                 i時間カウンタ = 0;
                 ++i時間;
+            }
+
+            // 制限時間になると空腹
+            if (i時間 >= i制限時間)
+            {
+                EventStart(12);
             }
         }
 
@@ -285,6 +321,33 @@ namespace action_dash
                 }
                 // ゲームに戻る
                 iゲーム状態 = I状態＿プレイ;
+            }
+            return I結果＿継続;
+        }
+
+        /// <summary>
+        /// ゲームオーバー中の処理
+        /// </summary>
+        private static int OverMove()
+        {
+            // メニューが出るまで待つ
+            if (iオーバーカウンタ < I最大オーバーカウンタ)
+            {
+                ++iオーバーカウンタ;
+                return I結果＿継続;
+            }
+
+            CursorMove();
+            if ((iエッジ入力 & DxLibDLL.DX.PAD_INPUT_A) != 0)
+            {
+                DxLibDLL.DX.PlaySoundMem(iＳＥＳＨ[1], DxLibDLL.DX.DX_PLAYTYPE_BACK);
+                if (iカーソル位置 == 0)
+                {// リトライ（焚き火から）
+                    bリトライフラグ = true;
+                    return 0;
+                }
+                // タイトルに戻る
+                return 1;
             }
             return I結果＿継続;
         }

@@ -131,6 +131,64 @@ namespace action_dash
                 Frame(0);
                 Assert.Equal(1, Frame(DxLibDLL.DX.PAD_INPUT_A));
             }
+
+            [Fact]
+            public void FallingIntoTheSeaFreezesHerThroughEvent11()
+            {
+                ActInit();
+                SkipEvent();
+                // 右へ走り続けると最初の海の切れ目に落ちる
+                for (int i = 0; i < 600 && iゲーム状態 == I状態＿プレイ; ++i)
+                {
+                    Frame(DxLibDLL.DX.PAD_INPUT_RIGHT);
+                }
+                Assert.Equal(I状態＿イベント, iゲーム状態);
+                Assert.Equal(11, iイベント番号);
+                SkipEvent();
+                Assert.Equal(I状態＿ゲームオーバー, iゲーム状態);
+                Assert.Equal(1, iゲームオーバータイプ);
+            }
+
+            [Fact]
+            public void TheTimeLimitLeavesHerHungryThroughEvent12()
+            {
+                ActInit();
+                SkipEvent();
+                i時間 = i制限時間 - 1;
+                for (int i = 0; i < 59; ++i)
+                {
+                    Frame(0);
+                }
+                Assert.Equal(I状態＿プレイ, iゲーム状態);
+                Frame(0);
+                Assert.Equal(12, iイベント番号);
+                Assert.Equal(0, i制限時間 - i時間);
+                SkipEvent();
+                Assert.Equal(I状態＿ゲームオーバー, iゲーム状態);
+                Assert.Equal(2, iゲームオーバータイプ);
+            }
+
+            [Fact]
+            public void RetryWaitsForTheMenuThenStartsAgainAtTheFire()
+            {
+                ActInit();
+                SkipEvent();
+                i時間 = i制限時間;
+                Frame(0);
+                SkipEvent();
+                // メニューが出るまでＺは効かない
+                Assert.Equal(I結果＿継続, Frame(DxLibDLL.DX.PAD_INPUT_A));
+                for (int i = 0; i < I最大オーバーカウンタ; ++i)
+                {
+                    Frame(0);
+                }
+                Assert.Equal(0, Frame(DxLibDLL.DX.PAD_INPUT_A));
+                Assert.True(bリトライフラグ);
+                ActInit();
+                Assert.Equal(80f, fＰＸ);
+                Assert.Equal(-1, iＰ向き);
+                Assert.Equal("ふぅーっ、生き返ります～。B", as文章[0]);
+            }
         }
     }
 }
