@@ -9,6 +9,14 @@ namespace action_dash
         // ActMain の戻り値（-1:強制終了 0:もう一度 1:タイトルに戻る）のほかに、ゲームを続ける値
         private const int I結果＿継続 = 2;
 
+        // クリア時の点数
+        private const int IジェムＳ点数 = 100;			// ジェムＳ１個の点数
+        private const int IジェムＭ点数 = 300;			// ジェムＭ１個の点数
+        private const int I時間点数 = 100;				// 残り時間１秒の点数
+
+        //---変数定義---//
+        private static int i崩壊列 = 0;	//　次に崩壊する列（ジェムＬのあった列から焚き火へ向かう）
+
         /// <summary>
         /// アクションゲームメイン処理
         /// </summary>
@@ -75,6 +83,9 @@ namespace action_dash
                     break;
                 case I状態＿ポーズ:
                     i結果 = PauseMove();
+                    break;
+                case I状態＿ゲームクリア:
+                    i結果 = ClearMove();
                     break;
                 case I状態＿ゲームオーバー:
                     i結果 = OverMove();
@@ -178,6 +189,18 @@ namespace action_dash
                     iゲーム状態 = I状態＿プレイ;
                     DxLibDLL.DX.PlaySoundMem(iＢＧＭＳＨ[0], DxLibDLL.DX.DX_PLAYTYPE_LOOP);
                     break;
+                case 2:	// 帰還完了
+                    iジェムＳスコア = i取得ジェムＳ数 * IジェムＳ点数;
+                    iジェムＭスコア = i取得ジェムＭ数 * IジェムＭ点数;
+                    i時間スコア = (i制限時間 - i時間) * I時間点数;
+                    iスコア = iジェムＳスコア + iジェムＭスコア + i時間スコア;
+                    if (iスコア > iハイスコア)
+                    {
+                        iハイスコア = iスコア;
+                    }
+                    iクリアカウンタ = 0;
+                    iゲーム状態 = I状態＿ゲームクリア;
+                    break;
                 case 11:	// 凍結
                 case 12:	// 空腹
                     iゲームオーバータイプ = (iイベント番号 == 11) ? 1 : 2;
@@ -213,6 +236,9 @@ namespace action_dash
                 iゲーム状態 = I状態＿ポーズ;
                 return;
             }
+
+            // 帰り道の氷の崩壊
+            BlockHoukai();
 
             // 左右の移動（氷の上なので少しずつ加速し、離すと少しずつ止まる）
             if ((i入力 & DxLibDLL.DX.PAD_INPUT_RIGHT) != 0)
@@ -290,6 +316,13 @@ namespace action_dash
                 return;
             }
 
+            // ジェムＬを持って焚き火まで戻れば帰還
+            if (i往復フラグ == 1 && fＰＸ / Iチップサイズ <= 3)
+            {
+                EventStart(2);
+                return;
+            }
+
             // 時間
             ++i時間カウンタ;
             if (i時間カウンタ >= 60)
@@ -303,6 +336,74 @@ namespace action_dash
             {
                 EventStart(12);
             }
+        }
+
+        /// <summary>
+        /// 帰り道の氷の崩壊　崩壊開始時間の後、崩壊上昇時間だけ氷が浮き上がり、崩壊時間ごとに１列ずつ沈む
+        /// </summary>
+        private static void BlockHoukai()
+        {
+            if (i往復フラグ == 0 || i崩壊列 < 0)
+            {
+                return;
+            }
+
+            // 崩壊が始まるまで
+            if (i崩壊開始カウンタ < i崩壊開始時間)
+            {
+                ++i崩壊開始カウンタ;
+                return;
+            }
+
+            // 崩壊中の氷が浮き上がる間
+            if (i崩壊上昇カウンタ == 0)
+            {
+                DxLibDLL.DX.PlaySoundMem(iＳＥＳＨ[7], DxLibDLL.DX.DX_PLAYTYPE_BACK);
+            }
+            if (i崩壊上昇カウンタ < i崩壊上昇時間)
+            {
+                ++i崩壊上昇カウンタ;
+                return;
+            }
+
+            // 崩壊時間ごとに１列、海の上の氷は海に、その上の氷は消える
+            ++i崩壊カウンタ;
+            if (i崩壊カウンタ < i崩壊時間)
+            {
+                return;
+            }
+            i崩壊カウンタ = 0;
+            for (int i = 0; i < Iマップ高 - 1; ++i)
+            {
+                if (iマップデータ[i, i崩壊列] == 1)
+                {
+                    iマップデータ[i, i崩壊列] = (iマップデータ[i + 1, i崩壊列] == 2) ? 2 : 0;
+                }
+            }
+            --i崩壊列;
+            ++i崩壊数;
+            DxLibDLL.DX.PlaySoundMem(iＳＥＳＨ[8], DxLibDLL.DX.DX_PLAYTYPE_BACK);
+        }
+
+        /// <summary>
+        /// ゲームクリア中の処理
+        /// </summary>
+        private static int ClearMove()
+        {
+            // 集計を順に表示
+            if (iクリアカウンタ < I最大クリアカウンタ)
+            {
+                ++iクリアカウンタ;
+                return I結果＿継続;
+            }
+
+            // Ｚキーでタイトルに戻る
+            if ((iエッジ入力 & DxLibDLL.DX.PAD_INPUT_A) != 0)
+            {
+                DxLibDLL.DX.PlaySoundMem(iＳＥＳＨ[1], DxLibDLL.DX.DX_PLAYTYPE_BACK);
+                return 1;
+            }
+            return I結果＿継続;
         }
 
         /// <summary>

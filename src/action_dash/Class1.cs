@@ -968,6 +968,7 @@ namespace action_dash
                 i崩壊カウンタ = 0;
                 i崩壊上昇カウンタ = 0;
                 i崩壊数 = 0;
+                i崩壊列 = iチップＸ;
                 // イベント
                 iイベント番号 = 1;
                 EventInit();

@@ -189,6 +189,70 @@ namespace action_dash
                 Assert.Equal(-1, iＰ向き);
                 Assert.Equal("ふぅーっ、生き返ります～。B", as文章[0]);
             }
+
+            /// <summary>
+            /// ジェムＬを取って帰り道のプレイまで進める
+            /// </summary>
+            private static void TakeGemL()
+            {
+                ActInit();
+                SkipEvent();
+                fＰＸ = 390 * Iチップサイズ;
+                GetSoundGem(391 * Iチップサイズ, 7 * Iチップサイズ);
+                Assert.Equal(1, iイベント番号);
+                SkipEvent();
+            }
+
+            [Fact]
+            public void OnTheWayBackTheIceBehindHerCollapsesAndNoLongerHoldsHer()
+            {
+                TakeGemL();
+                for (int i = 0; i < i崩壊開始時間 + i崩壊上昇時間 + i崩壊時間 - 1; ++i)
+                {
+                    Frame(0);
+                }
+                Assert.Equal(1, GetChipParam(391 * Iチップサイズ, 8 * Iチップサイズ));
+                Frame(0);
+                // ジェムＬのあった列から沈み始める
+                Assert.Equal(2, GetChipParam(391 * Iチップサイズ, 8 * Iチップサイズ));
+                Assert.Equal(1, GetChipParam(390 * Iチップサイズ, 8 * Iチップサイズ));
+                for (int i = 0; i < 200 && iゲーム状態 == I状態＿プレイ; ++i)
+                {
+                    Frame(0);
+                }
+                Assert.Equal(11, iイベント番号);
+                Assert.Equal(2, GetChipParam(fＰＸ, 8 * Iチップサイズ));
+            }
+
+            [Fact]
+            public void BackAtTheFireWithGemLClearsWithTheScoreAndKeepsTheHighScore()
+            {
+                iハイスコア = 0;
+                int[] i残り時間 = { 200, 100 };
+                foreach (int i秒 in i残り時間)
+                {
+                    TakeGemL();
+                    fＰＸ = 140;
+                    i取得ジェムＳ数 = 2;
+                    i取得ジェムＭ数 = 1;
+                    i時間 = i制限時間 - i秒;
+                    for (int i = 0; i < 100 && iゲーム状態 == I状態＿プレイ; ++i)
+                    {
+                        Frame(DxLibDLL.DX.PAD_INPUT_LEFT);
+                    }
+                    Assert.Equal(2, iイベント番号);
+                    SkipEvent();
+                    Assert.Equal(I状態＿ゲームクリア, iゲーム状態);
+                    Assert.Equal(iジェムＳスコア + iジェムＭスコア + i時間スコア, iスコア);
+                    Assert.Equal(2 * IジェムＳ点数 + IジェムＭ点数 + i秒 * I時間点数, iスコア);
+                    Assert.Equal(2 * IジェムＳ点数 + IジェムＭ点数 + 200 * I時間点数, iハイスコア);
+                    for (int i = 0; i < I最大クリアカウンタ; ++i)
+                    {
+                        Frame(0);
+                    }
+                    Assert.Equal(1, Frame(DxLibDLL.DX.PAD_INPUT_A));
+                }
+            }
         }
     }
 }
