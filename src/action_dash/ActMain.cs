@@ -1,5 +1,3 @@
-using System;
-
 namespace action_dash
 {
     partial class Game
