@@ -27,26 +27,8 @@ namespace action_dash
             while (DxLibDLL.DX.ProcessMessage() == 0
                 && DxLibDLL.DX.CheckHitKey(DxLibDLL.DX.KEY_INPUT_ESCAPE) == 0)
             {
-                // 前フレームの時刻からＦＰＳの調整
-                while (DxLibDLL.DX.GetNowCount() - i現在時刻 < F１フレーム時間)
-                {
-                    ;
-                }
-                i現在時刻 = DxLibDLL.DX.GetNowCount();
-
-                // 初めに現在時刻をＦＰＳ計測時刻と比較する
-                if (i現在時刻 - iＦＰＳ計測時刻 >= 1000)
-                {
-                    // ＦＰＳが設定されたら、１秒間に増えたフレーム数を記録し、ＦＰＳカウンタをリセット
-                    iＦＰＳ = iＦＰＳカウンタ;
-                    iＦＰＳカウンタ = 0;
-                    iＦＰＳ計測時刻 = i現在時刻;
-                }
-
-                // キー入力と、その立ち上がり
-                int i今回入力 = DxLibDLL.DX.GetJoypadInputState(DxLibDLL.DX.DX_INPUT_KEY_PAD1);
-                iエッジ入力 = (i今回入力 & ~i入力);
-                i入力 = i今回入力;
+                // フレームの待ち合わせとキー入力
+                FrameStart();
 
                 // １フレームの処理
                 i結果 = ActMove();
@@ -449,33 +431,6 @@ namespace action_dash
                 return 1;
             }
             return I結果＿継続;
-        }
-
-        /// <summary>
-        /// 共通処理　↑↓でカーソル移動
-        /// </summary>
-        private static void CursorMove()
-        {
-            if ((iエッジ入力 & DxLibDLL.DX.PAD_INPUT_DOWN) != 0)
-            {
-                // カーソルを一つ下に
-                iカーソル位置++;
-                if (iカーソル位置 > i最大カーソル位置)
-                {
-                    iカーソル位置 = 0;
-                }
-                DxLibDLL.DX.PlaySoundMem(iＳＥＳＨ[0], DxLibDLL.DX.DX_PLAYTYPE_BACK);
-            }
-            if ((iエッジ入力 & DxLibDLL.DX.PAD_INPUT_UP) != 0)
-            {
-                // カーソルを一つ上に
-                iカーソル位置--;
-                if (iカーソル位置 < 0)
-                {
-                    iカーソル位置 = i最大カーソル位置;
-                }
-                DxLibDLL.DX.PlaySoundMem(iＳＥＳＨ[0], DxLibDLL.DX.DX_PLAYTYPE_BACK);
-            }
         }
     }
 }
