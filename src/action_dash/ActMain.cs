@@ -127,7 +127,7 @@ namespace action_dash
                     Kaigyou();
                     break;
                 case 'C':	// 文章を消す
-                    for (int i = 0; i < Sテキストバッファ高; ++i)
+                    for (int i = 0; i < Iテキストバッファ高; ++i)
                     {
                         sテキストバッファ[i] = string.Empty;
                     }
@@ -142,7 +142,7 @@ namespace action_dash
                     break;
                 default:
                     // 行がいっぱいなら改行
-                    if (i描画カーソルＸ >= Sテキストバッファ幅)
+                    if (i描画カーソルＸ >= Iテキストバッファ幅)
                     {
                         Kaigyou();
                     }

@@ -51,8 +51,8 @@ namespace action_dash
         private const int I最大オーバーカウンタ = 60;
         private const int I最大クリアカウンタ = 360;
 
-        private const int Sテキストバッファ幅 = 30;		// テキストバッファ幅
-        private const int Sテキストバッファ高 = 5;		// テキストバッファ高
+        private const int Iテキストバッファ幅 = 30;		// テキストバッファ幅
+        private const int Iテキストバッファ高 = 5;		// テキストバッファ高
 
         private const int I文字表示時間 = 3;			// メッセージの文字を順次表示する時間
         private const int I点滅時間 = 10;				// カーソルの点滅時間
@@ -147,11 +147,11 @@ namespace action_dash
         private static int iイベント番号 = 0;	        //　実行するイベントを指定する
         private static bool bイベント終了フラグ = false;	//　このイベントが終了しようとしているかどうかのフラグ
         private static ArrayList as文章 = new ArrayList();	//　表示するメッセージが入る
-        private static string[] sテキストバッファ = new string[Sテキストバッファ高];	//　表示時に使用するバッファ
+        private static string[] sテキストバッファ = new string[Iテキストバッファ高];	//　表示時に使用するバッファ
         private static bool bキーウェイトフラグ = false;	//　改行記号で待機しているかのフラグ
         private static int i文字表示カウンタ = 0;	//　文字を１文字ずつ表示するためのカウンタ
         private static int i点滅カウンタ = 0;	//　リターンキーの点滅時間
-        private static bool i点滅スイッチ = false;//　リターンキーの点滅スイッチ
+        private static bool b点滅スイッチ = false;//　リターンキーの点滅スイッチ
         private static int i描画カーソルＸ = 0;   //　表示現在位置
         private static int i描画カーソルＹ = 0;	//　表示現在行
         private static int i参照行位置 = 0;	//　今どの行まで表示したか
@@ -776,7 +776,7 @@ namespace action_dash
             }
 
             // 文章バッファ初期化
-            for (int i = 0; i < Sテキストバッファ高; ++i)
+            for (int i = 0; i < Iテキストバッファ高; ++i)
             {
                 sテキストバッファ[i] = string.Empty;
             }
@@ -918,11 +918,11 @@ namespace action_dash
         /// <summary>
         /// 引数の座標に対応する地形データを返す
         /// </summary>
-        private static int GetChipParam(float fＸ, float ｆＹ)
+        private static int GetChipParam(float fＸ, float fＹ)
         {
             // 調査するマップ内の位置を取り立てる
             int iチップＸ = (int)fＸ / Iチップサイズ;
-            int iチップＹ = (int)ｆＹ / Iチップサイズ;
+            int iチップＹ = (int)fＹ / Iチップサイズ;
 
             // 例外・地形データの取得
             if (iチップＸ < 0 || iチップＸ >= Iマップ幅 || iチップＹ < 0 || iチップＹ >= Iマップ高)
@@ -1014,9 +1014,9 @@ namespace action_dash
             i描画カーソルＸ = 0;
 
             // 最終行を超える場合の処理
-            if (i描画カーソルＹ == Sテキストバッファ高)
+            if (i描画カーソルＹ == Iテキストバッファ高)
             {
-                for (int i = 1; i < Sテキストバッファ高; ++i)
+                for (int i = 1; i < Iテキストバッファ高; ++i)
                 {
                     sテキストバッファ[i - 1] = sテキストバッファ[i];
                 }
@@ -1072,13 +1072,13 @@ namespace action_dash
             {
                 if (System.Math.Abs(fＰ速度) >= F最高速度 * i / 5)
                 {
-                    Drawchara(mr残像[i].posX, mr残像[i].posY, mr残像[i].i向き, mr残像[i].i跳フラグ, mr残像[i].i下降フラグ, mr残像[i].i走フラグ, mr残像[i].i走カウンタ, 1, 255 - i * 32);
+                    DrawChara(mr残像[i].posX, mr残像[i].posY, mr残像[i].i向き, mr残像[i].i跳フラグ, mr残像[i].i下降フラグ, mr残像[i].i走フラグ, mr残像[i].i走カウンタ, 1, 255 - i * 32);
                 }
             }
 
             // キャラクター描画
             DxLibDLL.DX.SetDrawBlendMode(DxLibDLL.DX.DX_BLENDMODE_NOBLEND, 0);
-            Drawchara(fＰＸ, fＰＹ, iＰ向き, iＰ跳フラグ, iＰ下降フラグ, iＰ走フラグ, iＰ走カウンタ, 0, 255);
+            DrawChara(fＰＸ, fＰＹ, iＰ向き, iＰ跳フラグ, iＰ下降フラグ, iＰ走フラグ, iＰ走カウンタ, 0, 255);
 
             // 焚き火を映す
             if (0 - fマップ基準Ｘ < I画面幅)
@@ -1135,7 +1135,7 @@ namespace action_dash
                     DxLibDLL.DX.DrawGraph(IマップベースＸ * 4 + 1, IマップベースＹ * 2 + 5, i汎用ＧＨ[2], 1);	// マジックナンバー
                     DxLibDLL.DX.SetDrawBlendMode(DxLibDLL.DX.DX_BLENDMODE_NOBLEND, 0);
 
-                    for (int i = 0; i < Sテキストバッファ高; ++i)
+                    for (int i = 0; i < Iテキストバッファ高; ++i)
                     {
                         DxLibDLL.DX.DrawString(139, 71 + i * 17, sテキストバッファ[i], DxLibDLL.DX.GetColor(255, 255, 255));
                     }
@@ -1146,10 +1146,10 @@ namespace action_dash
                         {// 一定時間ごとに点滅を切り替え
                             i点滅カウンタ = 0;
                             // スイッチオン・オフ
-                            i点滅スイッチ = !i点滅スイッチ;
+                            b点滅スイッチ = !b点滅スイッチ;
                         }
                         ++i点滅カウンタ;
-                        if (i点滅スイッチ)
+                        if (b点滅スイッチ)
                         {
                             DxLibDLL.DX.DrawString(139 + i描画カーソルＸ * 17, 71 + i描画カーソルＹ * 17, "▼", DxLibDLL.DX.GetColor(255, 255, 255));
                         }
@@ -1216,7 +1216,7 @@ namespace action_dash
         /// <summary>
         /// キャラ絵描画
         /// </summary>
-        private static void Drawchara(float fＸ, float fＹ, int i向き, int i跳フラグ, int i下降フラグ, int i走フラグ, int i走カウンタ, int iキャラ番号, int iブレンド)
+        private static void DrawChara(float fＸ, float fＹ, int i向き, int i跳フラグ, int i下降フラグ, int i走フラグ, int i走カウンタ, int iキャラ番号, int iブレンド)
         {
             // 各変数
             int iチップ番号 = 0;
@@ -1291,7 +1291,7 @@ namespace action_dash
         {
             // 各変数
             int i桁数 = 0;
-            int i数値取り立て = 0;
+            int i数値取り出し = 0;
 
             // 先の桁数を判定
             int i判定数 = 10;
@@ -1306,14 +1306,14 @@ namespace action_dash
             {
                 if (i <= i桁数)
                 {
-                    i数値取り立て = i数値 % 10;
+                    i数値取り出し = i数値 % 10;
                 }
                 else
                 {
-                    i数値取り立て = 0;
+                    i数値取り出し = 0;
                 }
 
-                DxLibDLL.DX.DrawGraph(iＸ + (i最大桁数 - 1 - i) * I数値画像幅, iＹ, i数字ＧＨ[i数値取り立て], 0);
+                DxLibDLL.DX.DrawGraph(iＸ + (i最大桁数 - 1 - i) * I数値画像幅, iＹ, i数字ＧＨ[i数値取り出し], 0);
 
                 i数値 = i数値 / 10;
             }
@@ -1375,23 +1375,23 @@ namespace action_dash
             // 各変数
             int i現在粉雪数 = i雪数;
             int i粉雪出現数 = 0;
-            int i同時出現 = 0;
+            int i雪番号 = 0;
 
             // 雪を移動
-            for (i同時出現 = 0; i同時出現 < I雪上限; ++i同時出現)
+            for (i雪番号 = 0; i雪番号 < I雪上限; ++i雪番号)
             {
-                if (sn雪[i同時出現].i使用中フラグ == 1)
+                if (sn雪[i雪番号].i使用中フラグ == 1)
                 {
-                    sn雪[i同時出現].velocityX = 0.5f - DxLibDLL.DX.GetRand(1);
-                    sn雪[i同時出現].velocityY += F雪重力加速度;
+                    sn雪[i雪番号].velocityX = 0.5f - DxLibDLL.DX.GetRand(1);
+                    sn雪[i雪番号].velocityY += F雪重力加速度;
 
-                    sn雪[i同時出現].posX += sn雪[i同時出現].velocityX;
-                    sn雪[i同時出現].posY += sn雪[i同時出現].velocityY;
+                    sn雪[i雪番号].posX += sn雪[i雪番号].velocityX;
+                    sn雪[i雪番号].posY += sn雪[i雪番号].velocityY;
 
                     // 地面に接地すると削除
-                    if (sn雪[i同時出現].posY > I画面高)
+                    if (sn雪[i雪番号].posY > I画面高)
                     {
-                        sn雪[i同時出現].i使用中フラグ = 0;
+                        sn雪[i雪番号].i使用中フラグ = 0;
                         i雪数--;
                     }
                     ++i粉雪出現数;
@@ -1412,24 +1412,24 @@ namespace action_dash
                 for (int i = 0; i < i雪同時出現数; ++i)
                 {
                     // 空いた配列番号の雪要素まで加算
-                    for (i同時出現 = 0; i同時出現 < I雪上限; ++i同時出現)
+                    for (i雪番号 = 0; i雪番号 < I雪上限; ++i雪番号)
                     {
-                        if (sn雪[i同時出現].i使用中フラグ == 0)
+                        if (sn雪[i雪番号].i使用中フラグ == 0)
                         {
                             break;
                         }
                     }
                     // 上限（フリーズ対策）
-                    if (i同時出現 < I雪上限)
+                    if (i雪番号 < I雪上限)
                     {
                         // 初期値で雪を出現座標
-                        sn雪[i同時出現].posX = DxLibDLL.DX.GetRand(I画面幅);
-                        sn雪[i同時出現].posY = 0;
+                        sn雪[i雪番号].posX = DxLibDLL.DX.GetRand(I画面幅);
+                        sn雪[i雪番号].posY = 0;
                         // 初期値で雪を速度
-                        sn雪[i同時出現].velocityX = 0;
-                        sn雪[i同時出現].velocityY = 0;
+                        sn雪[i雪番号].velocityX = 0;
+                        sn雪[i雪番号].velocityY = 0;
                         // 使用フラグオン
-                        sn雪[i同時出現].i使用中フラグ = 1;
+                        sn雪[i雪番号].i使用中フラグ = 1;
                         // 現在の雪の総数を増やす
                         i雪数++;
 
