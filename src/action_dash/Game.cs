@@ -123,7 +123,7 @@ namespace action_dash
             public int i走フラグ;//　残像　走フラグ
             public int i走カウンタ;//　残像　走カウンタ
         }
-        private static MIRAGE[] mr残像 = new MIRAGE[6];
+        private static MIRAGE[] mr残像 = new MIRAGE[I残像数];
 
         // フィールドジェム回収関連
         private static int i往復フラグ = 0;	//　往復フラグ
@@ -554,7 +554,7 @@ namespace action_dash
                 // キャラチップ種別の判定
                 if (mr残像[i].posX < 400)
                 {
-                    iチップ番号 = 1 + (int)System.Math.Truncate(iＰ走カウンタ / 10.0);
+                    iチップ番号 = 1 + iＰ走カウンタ / 10;
                 }
                 else
                 {
@@ -881,10 +881,10 @@ namespace action_dash
             if (GetChipParam(fＸ, fＹ) == 1)
             {
                 // 判定座標を含む地形データ配列要素の上下左右の座標を算出する
-                left = (int)fＸ / 32 * 32;
-                right = ((int)fＸ / 32 + 1) * 32;
-                upper = (int)fＹ / 32 * 32;
-                lower = ((int)fＹ / 32 + 1) * 32;
+                left = (int)fＸ / Iチップサイズ * Iチップサイズ;
+                right = ((int)fＸ / Iチップサイズ + 1) * Iチップサイズ;
+                upper = (int)fＹ / Iチップサイズ * Iチップサイズ;
+                lower = ((int)fＹ / Iチップサイズ + 1) * Iチップサイズ;
 
                 // それぞれの地形判定
                 if (rf移動量Ｙ > 0)
@@ -1043,7 +1043,7 @@ namespace action_dash
             DxLibDLL.DX.DrawGraph(0, 0, i汎用ＧＨ[0], 0);
 
             // 画面左端のマップチップ位置計算
-            iチップＸ = (int)((0 - fマップ基準Ｘ) / Iチップサイズ);
+            iチップＸ = (int)(-fマップ基準Ｘ / Iチップサイズ);
 
             // 画面描画
             for (int i = 0; i < Iマップ高; ++i)
@@ -1081,7 +1081,7 @@ namespace action_dash
             DrawChara(fＰＸ, fＰＹ, iＰ向き, iＰ跳フラグ, iＰ下降フラグ, iＰ走フラグ, iＰ走カウンタ, 0, 255);
 
             // 焚き火を映す
-            if (0 - fマップ基準Ｘ < I画面幅)
+            if (-fマップ基準Ｘ < I画面幅)
             {
                 if (i焚き火カウンタ <= 10)
                 {
@@ -1250,9 +1250,9 @@ namespace action_dash
                 else if (i走フラグ != 0)
                 {
                     // 走
-                    iチップ番号 = 1 + (int)System.Math.Truncate(i走カウンタ / 10.0);
+                    iチップ番号 = 1 + i走カウンタ / 10;
                 }
-                else if (iキャラ番号 == 0 && i向き == -1 && (fＸ / 32) <= 3)
+                else if (iキャラ番号 == 0 && i向き == -1 && (fＸ / Iチップサイズ) <= 3)
                 {
                     iチップ番号 = 7;
                 }
