@@ -573,9 +573,9 @@ namespace action_dash
             }
 
             // 各種メッセージ描画
-            DxLibDLL.DX.DrawString(I画面高, 170, "難易度：" + S難易度名[i難易度], DxLibDLL.DX.GetColor(255, 255, 255));
-            DxLibDLL.DX.DrawString(I画面高, 210, "ゲームスタート", DxLibDLL.DX.GetColor(255, 255, 255));
-            DxLibDLL.DX.DrawString(I画面高, 240, "終了", DxLibDLL.DX.GetColor(255, 255, 255));
+            DxLibDLL.DX.DrawString(320, 170, "難易度：" + S難易度名[i難易度], DxLibDLL.DX.GetColor(255, 255, 255));
+            DxLibDLL.DX.DrawString(320, 210, "ゲームスタート", DxLibDLL.DX.GetColor(255, 255, 255));
+            DxLibDLL.DX.DrawString(320, 240, "終了", DxLibDLL.DX.GetColor(255, 255, 255));
 
             // カーソルの描画
             DxLibDLL.DX.DrawString(290, 210 + 30 * iカーソル位置, "⇒", DxLibDLL.DX.GetColor(255, 255, 255));
