@@ -1324,13 +1324,10 @@ namespace action_dash
         /// </summary>
         private static int ReadMapData()
         {
-            StreamReader sr = null;
-            FileStream fs = null;
-
             try
             {
-                using (fs = new FileStream(Sデータフォルダ + "map.dat", FileMode.Open, FileAccess.Read))
-                using (sr = new StreamReader(fs, System.Text.Encoding.GetEncoding("Shift_JIS")))
+                using (FileStream fs = new FileStream(Sデータフォルダ + "map.dat", FileMode.Open, FileAccess.Read))
+                using (StreamReader sr = new StreamReader(fs, Encoding.GetEncoding("Shift_JIS")))
                 {
                     string[] txt;
                     int i = 0, j = 0;
@@ -1361,8 +1358,6 @@ namespace action_dash
                 MessageBox.Show("マップデータ読み込み失敗" + "\n" + errmsg.ToString(), "エラー");
                 return -1;
             }
-            sr.Close();
-            fs.Close();
 
             return 0; //正常終了
         }
